@@ -863,7 +863,7 @@ public class LevelData : MonoBehaviour
         {
             if (nodesData[i].value == -2)
             {
-                NodeGraphics(i, -2, Color.white, false);
+                NodeGraphics(i, 0, Color.white, false);
             }
             if (nodesData[i].value == 0)
             {
