@@ -71,7 +71,7 @@ public static class Commands
 
     public static void Show()
     {
-        Engine.Log("scene " + Engine.SceneName);
+        Engine.Log("screen of " + Engine.SceneName);
         foreach (GameObject g in Engine.Objects)
         {
             if (!g.activeInHierarchy) continue;

@@ -71,6 +71,7 @@ namespace UnityEngine
             objects.Clear(); coroutines.Clear(); pendingDestroy.Clear();
             SceneIndex = index;
             SceneName = scenes[index].name;
+            Labels.Clear();
             Log("scene " + SceneName);
             Build(scenes[index].build);
         }

@@ -9,7 +9,7 @@ namespace UnityEngine
     public class Object
     {
         [NonSerialized] internal bool destroyed;
-        public string name { get; set; } = "";
+        public virtual string name { get; set; } = "";
 
         internal virtual bool IsDestroyed => destroyed;
 
@@ -120,6 +120,7 @@ namespace UnityEngine
         internal override bool IsDestroyed => destroyed || owner is null || owner.destroyed;
 
         public GameObject gameObject { get => owner; internal set => owner = value; }
+        public override string name { get => owner.name; set => owner.name = value; }
         public Transform transform => owner.transform;
         public string tag { get => owner.tag; set => owner.tag = value; }
         public T GetComponent<T>() => owner.GetComponent<T>();
