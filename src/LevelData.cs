@@ -245,6 +245,10 @@ public class LevelData : MonoBehaviour
             levelSettings.seedNumber = GameGlobals.generatedLevel.seedNumber;
         }
 
+        // Debug level creator: in editor test mode the level builds from its edited settings
+        if (LevelCreator.editorTestLevelMode && !LevelCreator.autoCaptureThrumbnails)
+            levelSettings = LevelCreator.testLevel;
+
         // In case the level is tagged as exterior, the skybox will be used and the sun setted as active
         if (levelSettings.exterior)
         {
