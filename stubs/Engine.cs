@@ -198,7 +198,7 @@ namespace UnityEngine
         }
 
         public static void Report(string where, Exception e) =>
-            Log("exception in " + where + ": " + e.GetType().Name + ": " + e.Message + (Environment.GetEnvironmentVariable("TRACE") != null ? e.StackTrace : ""));
+            Log("exception in " + where + ": " + e.GetType().Name + ": " + e.Message);
 
         static MethodInfo Method(Type type, string name)
         {
