@@ -49,12 +49,27 @@ public class LevelTests
                 && Mathf.Abs(g.transform.position.x - p.x) < 0.1f && Mathf.Abs(g.transform.position.z - p.z) < 0.1f);
             if (node.value == -2 && !node.isInObstacle && !onMine) Assert.True(walled, "diagonal-only cell " + p + " is not walled");
         }
+        Assert.Equal(((Color)new Color32(86, 86, 86, 255)).r, RenderSettings.fogColor.r);
+        Assert.Null(GameObject.FindWithTag("Sun"));
+        Assert.Contains(Engine.Objects, g => g.name == "CeilingSegment_Var1(Clone)");
         string Layout() => string.Join(";", Engine.Objects.Where(g => g.tag == "Mine" || g.tag == "LandNode" || g.tag == "BorderNode").Select(g => g.tag + g.transform.position));
         string first = Layout();
         Engine.LoadSceneNow("Level");
         Game.Run(0.1f);
         Assert.Equal(first, Layout());
         Assert.DoesNotContain(Game.Log, l => l.StartsWith("exception"));
+    }
+
+    [Theory]
+    [InlineData(1)]
+    [InlineData(0)]
+    public void ObstacleMarkersShowOnlyWithHelpersOn(int helpers)
+    {
+        Game.Start("Level", () => { GameGlobals.levelEpisodeSelected = 0; GameGlobals.levelSelected = 14; GameGlobals.showUnderstroyableWallsInMap = helpers; });
+        Game.Run(0.1f);
+        int obstacles = Game.Tagged("BorderNode").Count(g => Level.nodeGrid.Any(n => Mathf.Abs(n.transform.position.x - g.transform.position.x) < 0.1f && Mathf.Abs(n.transform.position.z - g.transform.position.z) < 0.1f));
+        Assert.True(obstacles > 0);
+        Assert.Equal(obstacles * helpers, Engine.Objects.Count(g => g.name == "WallObstacleIndicator(Clone)"));
     }
 
     [Fact]
@@ -65,6 +80,7 @@ public class LevelTests
         Commands.Run("hold W 3");
         Vector3 end = PlayerObject.transform.position;
         Assert.True(end.z > start.z + 1 && end.z < 1.2f, "walked to " + end);
+        Assert.Contains(Game.Log, l => l.StartsWith("sound Sounds/Player/Footsteps/SFX-FootSteps-Stone"));
         Commands.Run("mouse 10 0 1");
         Assert.InRange(PlayerObject.transform.eulerAngles.y, 89, 91);
         Commands.Run("press Space");
@@ -98,11 +114,15 @@ public class LevelTests
     public void PickaxeCollapsesWoodClangsOnBordersAndKillsOnMines()
     {
         StartLevel();
+        foreach (GameObject block in Engine.Objects.Where(g => g.name.EndsWith(" Block") && g.transform.position.x == 1 && g.transform.position.z == 0))
+            UnityEngine.Object.Destroy(block);
         GameObject wood = UnityEngine.Object.Instantiate(ResData.Prefabs.Graphics.detailBlocks[6], new Vector3(1, -0.95f, 0), Quaternion.identity);
         Game.Run(0.05f);
         FaceFromSouth(wood);
         Swing(3);
         Assert.False(wood.GetComponent<WallWoodCollapse>().mainBoxCollider.enabled);
+        Commands.Run("hold W 0.6");
+        Assert.Contains(Game.Log, l => l.StartsWith("sound Sounds/Player/Footsteps/SFX-FootSteps-Wood"));
 
         GameObject border = Wall("BorderNode");
         FaceFromSouth(border);

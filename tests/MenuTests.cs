@@ -10,7 +10,9 @@ public class MenuTests
     public void IntroPlaysAndOpensTheMenu()
     {
         Game.Start("Intro");
-        Game.Run(14);
+        Game.Run(2);
+        Assert.Equal("0:04", Game.Find<Explosive>().textMesh.text);
+        Game.Run(12);
         Assert.Equal(new[] { "sound Sounds/Whoosh/PickAxeWhoosh_Intro", "sound Sounds/PickAxe/PickAxeHit3", "sound Sounds/Explosions/Explosion01", "scene Menu" },
             Game.Log.Skip(1).Take(4));
         Assert.DoesNotContain(Game.Log, l => l.StartsWith("exception"));
@@ -33,8 +35,11 @@ public class MenuTests
     public void MenuOpensTheFirstEpisodeLevels()
     {
         Game.Start("Menu");
+        float angle = GameObject.FindWithTag("MainCamera").transform.eulerAngles.y;
         Game.Run(1);
         Assert.Contains("sound Music/Menu", Game.Log);
+        Assert.Equal(12 * 8, Game.Find<LevelData>().nodeGrid.Count);
+        Assert.NotEqual(angle, GameObject.FindWithTag("MainCamera").transform.eulerAngles.y);
         Commands.Click("Play game");
         Assert.Contains("button (disabled): Advanced", Game.Screen());
         Commands.Click("Beginner");
@@ -139,6 +144,7 @@ public class MenuTests
         Commands.Click("Apply");
         Assert.Equal((4, 1600, 0.5f, 2f), (QualitySettings.GetQualityLevel(), UnityEngine.Screen.width, GameGlobals.sfxVolume, GameGlobals.sensitivity));
         Assert.Equal("0.5", File.ReadAllLines(Game.SaveFile)[1000]);
+        Assert.Equal(0.5f, Game.Find<AudioSource>().volume);
         Commands.Click("Back");
         Assert.Contains("button: Play game", Game.Screen());
     }
