@@ -19,7 +19,7 @@ namespace UnityEngine
         public static double Now;
         public static readonly List<string> Labels = new List<string>();
         public static readonly Dictionary<string, InputAxis> Axes = new Dictionary<string, InputAxis>();
-        public static readonly HashSet<KeyCode> Held = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> Held = new HashSet<KeyCode>();
         public static Vector2 MouseDelta;
         public static Func<string, Object> LoadAsset = path => null;
 
@@ -79,7 +79,7 @@ namespace UnityEngine
         public static void LoadSceneNow(string name) => LoadSceneNow(scenes.FindIndex(s => s.name == name));
 
         /// <summary>Builds objects whole, then runs Awake and OnEnable on the new active ones.</summary>
-        public static void Build(Action build)
+        static void Build(Action build)
         {
             int first = objects.Count;
             building++;
