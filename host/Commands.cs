@@ -1,5 +1,5 @@
 // The start's command language: wait S, press KEY, hold KEY S, mouse DX DY S, click LABEL,
-// hover LABEL, show. Frames are 1/60 s.
+// hover LABEL, slide NAME V, show. Frames are 1/60 s.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -20,6 +20,7 @@ public static class Commands
             case "mouse": Engine.MouseDelta = new Vector2(Num(w[1]), Num(w[2])); Frames(Num(w[3])); Engine.MouseDelta = default; break;
             case "click": Click(rest); break;
             case "hover": Hover(rest); break;
+            case "slide": Slide(w[1], Num(w[2])); break;
             case "show": Show(); break;
             default: Engine.Log("unknown command: " + w[0]); break;
         }
@@ -67,6 +68,20 @@ public static class Commands
         if (b == null) { Engine.Log("no button " + label); return; }
         b.GetComponent<UiCall>().Call(b.GetComponent<UiCall>().hover);
         Frames(0);
+    }
+
+    /// <summary>Sets the value of the active Slider on the object named name.</summary>
+    public static void Slide(string name, float value)
+    {
+        foreach (GameObject g in Engine.Objects)
+        {
+            Slider s = g.GetComponent<Slider>();
+            if (s == null || !g.activeInHierarchy || g.name != name) continue;
+            s.value = value;
+            Frames(0);
+            return;
+        }
+        Engine.Log("no slider " + name);
     }
 
     public static void Show()

@@ -133,9 +133,8 @@ public class MenuTests
         Assert.Contains("text: Fps: 60.0", screen);
         Commands.Click("Quality +");
         Commands.Click("Resolution +");
-        var options = Game.Find<GuiOptionsMenu>();
-        options.soundSlider.value = 0.5f;
-        options.sensitivitySlider.value = 2f;
+        Commands.Slide("SoundSlider", 0.5f);
+        Commands.Slide("SensitivitySlider", 2f);
         Game.Run(0.1f);
         screen = Game.Screen();
         Assert.Contains("text: Beautiful", screen);
