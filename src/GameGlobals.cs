@@ -142,17 +142,17 @@ public class GameGlobals : MonoBehaviour
 
 
     /// <summary>
-    /// Loads settings from Application.dataPath/Save. The first 1000 lines are filler, lines 1000
-    /// to 1009 hold the real values in the order SaveSettingsToFile writes them, and the filler
-    /// after them is ignored.
+    /// Loads settings from Application.persistentDataPath/Save. The first 1000 lines are filler,
+    /// lines 1000 to 1009 hold the real values in the order SaveSettingsToFile writes them, and the
+    /// filler after them is ignored.
     /// </summary>
     public static IEnumerator FileIO ()
     {
         yield return new WaitForSeconds(.1f);
         // With no save file, only the first slot is unlocked and a new file is written with the
         // current default volumes and sensitivity.
-        if (File.Exists (Application.dataPath + "/Save/" + saveFileName)) {
-            string[] content = File.ReadAllLines (Application.dataPath + "/Save/" + saveFileName);
+        if (File.Exists (Application.persistentDataPath + "/Save/" + saveFileName)) {
+            string[] content = File.ReadAllLines (Application.persistentDataPath + "/Save/" + saveFileName);
 
 
             // float.Parse follows the current culture, the same as the float-to-string conversion
@@ -221,8 +221,8 @@ public class GameGlobals : MonoBehaviour
 
         // CreateDirectory does nothing if the folder already exists, so it is safe to call before
         // every write.
-        Directory.CreateDirectory (Application.dataPath + "/Save");
-        File.WriteAllText(Application.dataPath + "/Save/" + saveFileName, output);
+        Directory.CreateDirectory (Application.persistentDataPath + "/Save");
+        File.WriteAllText(Application.persistentDataPath + "/Save/" + saveFileName, output);
     }
 
     public static void LoadSettingsFromFile(){

@@ -272,7 +272,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string dataPath => Engine.DataPath;
+        public static string persistentDataPath => Engine.DataPath;
 
         public static void Quit()
         {
@@ -280,10 +280,10 @@ namespace UnityEngine
             Engine.Log("quit");
         }
 
-        /// <summary>Writes a blank 1x1 PNG under that name (relative names go under dataPath).</summary>
+        /// <summary>Writes a blank 1x1 PNG under that name (relative names go under the start's folder).</summary>
         public static void CaptureScreenshot(string filename)
         {
-            File.WriteAllBytes(Path.Combine(dataPath, filename), Convert.FromBase64String(
+            File.WriteAllBytes(Path.Combine(Engine.DataPath, filename), Convert.FromBase64String(
                 "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg=="));
             Engine.Log("screenshot " + filename);
         }
