@@ -39,7 +39,8 @@ public class CameraEffectsByQuality : MonoBehaviour
         }
 
         // On death or level completion the vignette darkens by 100 per second until it reaches
-        // 100, and the death blur's aperture opens by 150 per second until it reaches 50.
+        // 100, its sharpness falls by 250 per second until it reaches 0, and the death blur's
+        // aperture opens by 150 per second until it reaches 50.
         if (Player.state == Player.State.levelComplette || Player.state == Player.State.dead) {
             if(dofDead.enabled)
                 dofInGame.enabled = false;
@@ -50,7 +51,7 @@ public class CameraEffectsByQuality : MonoBehaviour
             if (vignette.Darkness < 100f) {
                 vignette.Darkness += 100f * Time.deltaTime;
             }
-            if(vignette.Darkness >0){
+            if(vignette.Sharpness >0){
                 vignette.Sharpness -= 250f * Time.deltaTime;
             }
 

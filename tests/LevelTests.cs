@@ -333,5 +333,7 @@ public class LevelTests
         Player.state = Player.State.dead;
         Game.Run(0.5f);
         Assert.True(fx.vignette.enabled && fx.dofDead.enabled && fx.vignette.Darkness > 35);
+        Game.Run(3);
+        Assert.InRange(fx.vignette.Sharpness, -5f, 0f);
     }
 }
