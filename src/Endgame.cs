@@ -118,7 +118,7 @@ public class Endgame : MonoBehaviour {
 
     public IEnumerator GuiFadeOut()
     {
-        while (alphaBs < 255)
+        while (alphaBs < 252)
         {
             alphaBs = Mathf.Lerp(alphaBs, 255, 3 * Time.deltaTime);
             bsColorDatatA = (byte)alphaBs;

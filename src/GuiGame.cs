@@ -105,6 +105,7 @@ public class GuiGame : MonoBehaviour
 	/// </summary>
 	float alphaBs = 255f;
 	byte bsColorDatatA = 255;
+	Coroutine fadeIn;
 	/// <summary>
 	/// Same pairing for the red damage overlay, which starts fully transparent.
 	/// </summary>
@@ -124,8 +125,9 @@ public class GuiGame : MonoBehaviour
 
 		// In editor test mode there is no fade-in, so the black screen is cleared at once.
 		if (!LevelCreator.editorTestLevelMode) {
-			StartCoroutine (GuiFadeIn ());
+			fadeIn = StartCoroutine (GuiFadeIn ());
 		} else {
+			alphaBs = 0f;
 			bsColorDatatA = 0;
 		}
 	}
@@ -440,9 +442,11 @@ public class GuiGame : MonoBehaviour
 
 	public IEnumerator GuiFadeOut()
 	{	
-		// Lerp never reaches exactly 255 but the byte cast does, so the loop runs until float
-		// rounding gets there. There is no hold before fading.
-		while (alphaBs < 255f) {	
+		// A fade-in still running would pull the other way, so it stops here. Lerp never
+		// reaches 255, so the loop stops at 252 and snaps to 255. There is no hold before fading.
+		if (fadeIn != null)
+			StopCoroutine (fadeIn);
+		while (alphaBs < 252f) {	
 			alphaBs = Mathf.Lerp (alphaBs, 255f, 3f * Time.deltaTime);
 			bsColorDatatA = ((byte)alphaBs);
 			yield return null;

@@ -113,7 +113,7 @@ public class InGameMessage : MonoBehaviour
 	{	
 		yield return new WaitForSeconds (1f);
 		alphaBs = 0f;
-		while (alphaBs < 255f) {	
+		while (alphaBs < 252f) {	
 			alphaBs = Mathf.Lerp (alphaBs, 255f, 2f * Time.deltaTime);
 			bsColorDatatA = ((byte)alphaBs);
 			yield return null;

@@ -168,7 +168,7 @@ public class IntroAnim : MonoBehaviour
 
     public IEnumerator GuiFadeOut()
     {
-        while (alphaBs < 255)
+        while (alphaBs < 252)
         {
             alphaBs = Mathf.Lerp(alphaBs, 255, 10 * Time.deltaTime);
             bsColorDatatA = (byte)alphaBs;

@@ -463,7 +463,7 @@ public class MainMenu : MonoBehaviour
 
     public IEnumerator GuiFadeOut()
     {
-        while (alphaBs < 255)
+        while (alphaBs < 252)
         {
             alphaBs = Mathf.Lerp(alphaBs, 255, 1.0f * 3 * Time.deltaTime);
             bsColorDatatA = (byte)alphaBs;

@@ -151,6 +151,8 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 
+        public void StopCoroutine(Coroutine routine) => routine.done = true;
+
         public static void print(object message) => Debug.Log(message);
     }
 
