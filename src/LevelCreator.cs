@@ -254,10 +254,12 @@ public class LevelCreator : MonoBehaviour {
 
     IEnumerator ShowScreenshotInfo()
     {
-        showData = true;
-        // The timer is shared, so a new screenshot restarts the countdown. Any earlier coroutine
-        // ends on the same timer.
+        // The timer is shared, so a new screenshot restarts the countdown and leaves it to the
+        // coroutine that is already counting down.
         timer = 5;
+        if (showData)
+            yield break;
+        showData = true;
         while (timer > 0)
         {
             timer -= Time.deltaTime;

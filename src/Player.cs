@@ -380,8 +380,7 @@ public class Player:MonoBehaviour {
             if(Physics.Raycast(interactPos, dir, out hit, 0.55f)){
                 Debug.DrawLine(interactPos,hit.point,Color.yellow);
                 // buttonEnabler_pickAxe turns a held button into a single swing. It is cleared on
-                // the first frame of a press and only set again once the button is released while
-                // looking at something.
+                // the first frame of a press and only set again once the button is released.
                 if(Input.GetMouseButton(0) || Input.GetAxis("PickAxe") > 0){
                     if(buttonEnabler_pickAxe){
                         buttonEnabler_pickAxe = false;
@@ -427,9 +426,9 @@ public class Player:MonoBehaviour {
                     if(buttonEnabler_pickAxe){
                         buttonEnabler_pickAxe = false;
                         StartCoroutine(UsePickAxe(null,false));
-                    }else{
-                        buttonEnabler_pickAxe = true;
                     }
+                }else{
+                    buttonEnabler_pickAxe = true;
                 }
         }
     }

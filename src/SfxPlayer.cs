@@ -60,7 +60,7 @@ public class SfxPlayer : MonoBehaviour {
             {
                 // Environment values outside 0–3 play no ambient sound on exterior levels.
                 if (ambientSoundIndex == 0)     // beach
-                    PlayAmbientSound(ResData.Sounds.GameSounds.ambient[3]);
+                    PlayAmbientSound(ResData.Sounds.GameSounds.ambient[0]);
                 if (ambientSoundIndex == 1)     // jungle day
                     PlayAmbientSound(ResData.Sounds.GameSounds.ambient[1]);
                 if (ambientSoundIndex == 2)     // desert
