@@ -229,9 +229,9 @@ public class GuiGame : MonoBehaviour
 		}
 		// Bar width is 2.56 px per percent, so 100% is 256 px. The x position keeps the left edge
 		// fixed at -128, e.g. at 50% the width is 128 and x is -64.
-		var a = 2.56f * levelData.levelStats.actualPercentage;
-		images.guiProgressBar.rectTransform.sizeDelta = new Vector2 (a, 18);
-		images.guiProgressBar.rectTransform.localPosition = new Vector2 (a / 2 - 256 + 128, images.guiProgressBar.rectTransform.localPosition.y);
+		var barWidth = 2.56f * levelData.levelStats.actualPercentage;
+		images.guiProgressBar.rectTransform.sizeDelta = new Vector2 (barWidth, 18);
+		images.guiProgressBar.rectTransform.localPosition = new Vector2 (barWidth / 2 - 256 + 128, images.guiProgressBar.rectTransform.localPosition.y);
 
 		//Colors		
 		if (levelData.levelStats.actualPercentage < 40f) {

@@ -322,11 +322,11 @@ public class MainMenu : MonoBehaviour
             if(i < GameGlobals.unlockedLevels[GameGlobals.levelEpisodeSelected])
             {
                 windows.selectEpisodeLevels.buttons[i].button.interactable = true;
-                int sth = (i + 1) + GameGlobals.levelEpisodeSelected * 20;
+                int levelNumber = (i + 1) + GameGlobals.levelEpisodeSelected * 20;
 
                 windows.selectEpisodeLevels.buttons[i].buttonText.fontSize = 12;
                 windows.selectEpisodeLevels.buttons[i].buttonText.color = new Color32(255, 255, 255, 255);
-                windows.selectEpisodeLevels.buttons[i].buttonText.text = "\n\nLEVEL " + sth;
+                windows.selectEpisodeLevels.buttons[i].buttonText.text = "\n\nLEVEL " + levelNumber;
 
                 if(GameGlobals.levelEpisodeSelected == 0)
                 {
