@@ -31,13 +31,13 @@ public class LevelData : MonoBehaviour
         public int environment;
         public int seedNumber;
 
-        public LevelSettings(int iMineCount, int iC4Count, int iWallObstaclePercentage, int iMaxSizeX, int iMaxSizeY, bool iExterior, int iEvniro, int iSeedNumber)
+        public LevelSettings(int iMineCount, int iC4Count, int iWallObstaclePercentage, int iMapSizeX, int iMapSizeY, bool iExterior, int iEvniro, int iSeedNumber)
         {
             minesCount = iMineCount;
             c4Count = iC4Count;
             wallObstaclePercentage = iWallObstaclePercentage;
-            mapSizeX = iMaxSizeX;
-            mapSizeY = iMaxSizeY;
+            mapSizeX = iMapSizeX;
+            mapSizeY = iMapSizeY;
             exterior = iExterior;
             environment = iEvniro;
             seedNumber = iSeedNumber;
@@ -321,12 +321,9 @@ public class LevelData : MonoBehaviour
         // remainingMines only follows mineNodes, so it changes only after UpdateGridData has
         // rescanned the scene.
         levelStats.remainingMines = mineNodes.Count;
-        var temp1 = levelSettings.minesCount - levelStats.remainingMines;
         // Example: 10 mines with 4 left gives (10 - 4) * (100 / 10) = 60 percent. With minesCount
         // 0 this is 0 * infinity, so the result is NaN.
-        var temp2 = 100f / levelSettings.minesCount;
-        var temp3 = temp1 * temp2;
-        levelStats.actualPercentage = temp3;
+        levelStats.actualPercentage = (levelSettings.minesCount - levelStats.remainingMines) * (100f / levelSettings.minesCount);
 
         // The portal shows only when no mines remain and hides again if the mine count goes back
         // above zero.
