@@ -17,9 +17,8 @@ public class GridNodeFX : MonoBehaviour
 	}
 
     public void SetColor(Color color){
-        Color col = color;
         // Alpha is fixed at 0.125 whatever alpha the caller passes, so tints stay faint.
-        col = new Color (col.r, col.g, col.b, .125f);
+        Color col = new Color (color.r, color.g, color.b, .125f);
         // Reading .material gives each renderer its own material instance, so the tint does not
         // spread to other cells that share the material.
         colorObj [0].transform.GetComponent<Renderer> ().material.SetColor ("_TintColor", col);
